@@ -195,7 +195,7 @@ namespace Crypt
             Ping ping = new Ping();
 
 
-            if (ping.Send("google.com").Status == IPStatus.Success)
+            if (ping.Send(ConfigurationManager.AppSettings["pingHost"]).Status == IPStatus.Success)
             {
                 try
                 {
@@ -216,12 +216,12 @@ namespace Crypt
                         if (MessageBox.Show(rm.GetString("newVersion1") + " (" + recVersion + "). " + rm.GetString("newVersion2"), rm.GetString("newVersion"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
                             location = System.Reflection.Assembly.GetEntryAssembly().Location;
-                            index = location.LastIndexOf("\\");
+                            index = location.LastIndexOf(Path.DirectorySeparatorChar);
                             if (index != -1)
                             {
                                 location = location.Substring(0, index);
                             }
-                            Process.Start(location + "\\" + "updater.exe", System.Reflection.Assembly.GetEntryAssembly().Location);
+                            Process.Start(location + Path.DirectorySeparatorChar + "updater.exe", System.Reflection.Assembly.GetEntryAssembly().Location);
                             Application.Exit();
                         }
 
