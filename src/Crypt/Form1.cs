@@ -324,7 +324,7 @@ namespace Crypt
                 String password = txtBoxPassword.Text;
                 byte[] passBytes = Encoding.UTF8.GetBytes(password);
 
-                long longitud = origenReader.BaseStream.Length / passBytes.Length;
+                long longitud = (origenReader.BaseStream.Length + passBytes.Length - 1) / passBytes.Length;
                 progressBar.Maximum = (int)(progressBar.Maximum + longitud); 
 
                 CustomThreadArgs cta = new CustomThreadArgs(this, passBytes, dir, origenReader, destinoWriter);

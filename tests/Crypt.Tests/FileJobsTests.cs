@@ -56,8 +56,9 @@ namespace Crypt.Tests
         [Fact]
         public void EncryptWritesEachFileXoredWithThePasswordAndExits()
         {
-            string a = NewFile("a.txt", "hello world, this is a test file");
-            string b = NewFile("b.bin", new string('x', 1000));
+            // 599 bytes are 100 blocks of the password, the last one short: the progress bar must hold them all.
+            string a = NewFile("a.txt", new string('x', 599));
+            string b = NewFile("b.bin", "hi");
 
             Perform("secret", false, true, false, a, b);
 
