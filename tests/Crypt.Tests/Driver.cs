@@ -3,6 +3,7 @@ namespace Crypt.Tests
     using System;
     using System.Diagnostics;
     using System.Linq;
+    using System.Reflection;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -34,7 +35,7 @@ namespace Crypt.Tests
                 Control control = Find(name);
                 if (control is LinkLabel)
                 {
-                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(control, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)control).Links[0]) });
                 }
                 else
@@ -69,7 +70,7 @@ namespace Crypt.Tests
         // Mono's own state, which no public member shows.
         private static object Field(object target, Type type, string name)
         {
-            return type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+            return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         private T On<T>(Func<T> get)
