@@ -30,12 +30,7 @@ namespace Crypt.Tests
 
         private static string[] Lines(string record, int count)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!(File.Exists(record) && File.ReadAllLines(record).Length >= count) && watch.Elapsed.TotalSeconds < 20)
-            {
-                Thread.Sleep(50);
-            }
-            return File.ReadAllLines(record);
+            return Driver.Until(() => File.Exists(record) && File.ReadAllLines(record).Length >= count ? File.ReadAllLines(record) : null);
         }
 
         [Fact]

@@ -11,12 +11,19 @@ namespace Crypt.Tests
     public class Driver : MarshalByRefObject
     {
         private Form form;
+        private int clicking;
 
         public void WaitForWindow()
         {
             // Under Mono the window shows before its Load has run, and a call sent to it may even run in the middle of Load.
             form = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "Form1" && f.Visible));
             Until(() => On(() => (bool)Field(form, typeof(Form), "is_loaded") ? form : null));
+        }
+
+        // A second start hands its files over through a pipe, some time after it has returned.
+        public void WaitForFiles(int count)
+        {
+            Until(() => On(() => ((string[])Field(form, typeof(Form1), "args")).Length == count ? form : null));
         }
 
         public string Text(string name) { return On(() => Find(name).Text); }
@@ -30,17 +37,25 @@ namespace Crypt.Tests
         // Clicks as the user does; the click runs later on the window's thread, so a message box it opens blocks nobody.
         public void Click(string name)
         {
+            Interlocked.Increment(ref clicking);
             form.BeginInvoke((Action)(() =>
             {
-                Control control = Find(name);
-                if (control is LinkLabel)
+                try
                 {
-                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(control, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)control).Links[0]) });
+                    Control control = Find(name);
+                    if (control is LinkLabel)
+                    {
+                        typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(control, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)control).Links[0]) });
+                    }
+                    else
+                    {
+                        ((Button)control).PerformClick();
+                    }
                 }
-                else
+                finally
                 {
-                    ((Button)control).PerformClick();
+                    Interlocked.Decrement(ref clicking);
                 }
             }));
         }
@@ -51,6 +66,10 @@ namespace Crypt.Tests
             Form box = Until(() => On(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)));
             string shown = On(() => box.Text + ": " + Field(box, box.GetType(), "msgbox_text"));
             On(() => box.DialogResult = answer);
+
+            // As a user's next click would, wait until the click has returned: under Mono an exit sent while the box
+            // is still closing can end only the box's own message loop.
+            Until(() => Volatile.Read(ref clicking) == 0 ? box : null);
             return shown;
         }
 
@@ -67,7 +86,7 @@ namespace Crypt.Tests
             return form.Controls.Find(name, true).Single();
         }
 
-        // Mono's own state, which no public member shows.
+        // State that no public member shows.
         private static object Field(object target, Type type, string name)
         {
             return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -83,7 +102,8 @@ namespace Crypt.Tests
             form.Invoke(act);
         }
 
-        private static T Until<T>(Func<T> get) where T : class
+        // Waits up to 20 s for get to find something.
+        internal static T Until<T>(Func<T> get) where T : class
         {
             Stopwatch watch = Stopwatch.StartNew();
             T found;
@@ -91,7 +111,7 @@ namespace Crypt.Tests
             {
                 if (watch.Elapsed.TotalSeconds > 20)
                 {
-                    throw new TimeoutException("Crypt's window did not show it");
+                    throw new TimeoutException("Not there after 20 s");
                 }
                 Thread.Sleep(50);
             }

@@ -126,6 +126,7 @@ namespace Crypt.Tests
             using (CryptRun run = new CryptRun(config, a))
             {
                 Assert.True(CryptRun.StartAndWait(config, b));
+                run.Window.WaitForFiles(2);
                 run.Window.Type("txtBoxPassword", "pw");
                 run.Window.Click("btnOk");
                 Assert.True(run.Exited());
