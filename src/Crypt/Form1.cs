@@ -309,12 +309,14 @@ namespace Crypt
                 }
                 catch (System.Security.SecurityException)
                 {
+                    if (origenReader != null) origenReader.Close();
                     MessageBox.Show(rm.GetString("privilegesError"), "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     Application.Exit();
                     return;
                 }
                 catch (Exception ex)
                 {
+                    if (origenReader != null) origenReader.Close();
                     MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Application.Exit();
                     return;
@@ -335,6 +337,11 @@ namespace Crypt
             else
             {
                 MessageBox.Show(dir + "\n" + rm.GetString("noFile"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Interlocked.Increment(ref performed);
+                if (performed == files)
+                {
+                    Application.Exit();
+                }
             }
 
             return;
@@ -375,7 +382,7 @@ namespace Crypt
                 File.Delete(origendir);
             }
 
-            performed += 1;
+            Interlocked.Increment(ref performed);
 
             if (performed == files)
             {

@@ -37,7 +37,7 @@ namespace Crypt.Tests
         }
 
         [Fact]
-        public void StartOpensTheCryptTabWithTheSavedOptionsAndNoKeepExtensionForACryFile()
+        public void StartOpensTheCryptTabWithTheSavedOptionsAndNoKeepExtensionForACryFileAndCancelExits()
         {
             using (CryptRun run = new CryptRun(config, NewFile("a.cry", "x"), NewFile("b.txt", "y")))
             {
@@ -50,6 +50,9 @@ namespace Crypt.Tests
             using (CryptRun run = new CryptRun(config, Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.cry")))
             {
                 Assert.True(run.Window.Enabled("chBoxKeepExt"));
+
+                run.Window.Click("btnCancel");
+                Assert.True(run.Exited());
             }
         }
 
@@ -137,7 +140,7 @@ namespace Crypt.Tests
         }
 
         [Fact]
-        public void EmptyPasswordAndAPathThatIsNoFileAreToldAndCancelExits()
+        public void EmptyPasswordAndAPathThatIsNoFileAreTold()
         {
             string missing = Path.Combine(dir, "missing.txt");
 
@@ -149,8 +152,6 @@ namespace Crypt.Tests
                 run.Window.Type("txtBoxPassword", "pw");
                 run.Window.Click("btnOk");
                 Assert.Equal("Info: " + missing + "\n" + Mensajes.GetString("noFile"), run.Window.Answer(DialogResult.OK));
-
-                run.Window.Click("btnCancel");
                 Assert.True(run.Exited());
             }
             Assert.Single(Directory.GetFiles(dir));
