@@ -110,15 +110,12 @@ namespace Crypt
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            
-            bool boolean = true;
-
             if (txtBoxPassword.Text.Length > 0)
             {
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
                 config.AppSettings.Settings.Remove("keepExt");
-                if (chBoxKeepExt.Checked == boolean)
+                if (chBoxKeepExt.Checked)
                 {
                     config.AppSettings.Settings.Add("keepExt", "true");
                 }
@@ -128,7 +125,7 @@ namespace Crypt
                 }
 
                 config.AppSettings.Settings.Remove("addExt");
-                if (chBoxAddExt.Checked == boolean)
+                if (chBoxAddExt.Checked)
                 {
                     config.AppSettings.Settings.Add("addExt", "true");
                 }
@@ -138,7 +135,7 @@ namespace Crypt
                 }
 
                 config.AppSettings.Settings.Remove("deleteFile");
-                if (chBoxDeleteFile.Checked == boolean)
+                if (chBoxDeleteFile.Checked)
                 {
                     config.AppSettings.Settings.Add("deleteFile", "true");
                 }
@@ -188,7 +185,6 @@ namespace Crypt
         private void lnkLblCheckUpdate_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string location = null;
-            Exception error = null;
             string checkUrl = ConfigurationManager.AppSettings["uri"] + "/getVersion.php";
             int index;
             double ver1, ver2;
@@ -238,8 +234,7 @@ namespace Crypt
                 }
                 catch (Exception excp)
                 {
-                    error = excp;
-                    MessageBox.Show(error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(excp.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 }
             }
@@ -446,10 +441,7 @@ namespace Crypt
 
         static byte[] XOR(byte[] buffer1, byte[] buffer2)
         {
-            Int32 count = buffer1.Length;
-
-
-            byte[] ret = new byte[count]; 
+            byte[] ret = new byte[buffer1.Length];
 
             for (int i = 0; i < buffer1.Length; i++)
                 ret[i] = (byte)(buffer1[i] ^ buffer2[i]);
