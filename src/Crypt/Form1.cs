@@ -363,7 +363,7 @@ namespace Crypt
                     destinoWriter.Write(XOR(origenReader.ReadBytes(passBytes.Length), passBytes));
 
                     count += 1;
-                    if (count - count / 100 * 100 == 0)
+                    if (count % 100 == 0)
                     {
                         SafeThread(ct.form);
                     }
