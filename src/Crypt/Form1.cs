@@ -224,17 +224,17 @@ namespace Crypt
                     }
                     else if (ver2 == ver1)
                     {
-                        MessageBox.Show(rm.GetString("noNewVersion"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(rm.GetString("noNewVersion"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     else if (ver2 > ver1)
                     {
-                        MessageBox.Show(rm.GetString("newVersionError"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(rm.GetString("newVersionError"), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
                 }
                 catch (Exception excp)
                 {
-                    MessageBox.Show(excp.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(excp.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 }
             }
@@ -312,7 +312,7 @@ namespace Crypt
                 catch (Exception ex)
                 {
                     if (origenReader != null) origenReader.Close();
-                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Application.Exit();
                     return;
                 }
