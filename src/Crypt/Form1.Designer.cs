@@ -1,7 +1,6 @@
 namespace Crypt
 {
     using System;
-    using System.Runtime.ExceptionServices;
     using System.Windows.Forms;
 
     public partial class Form1
@@ -29,8 +28,6 @@ namespace Crypt
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-
-        [HandleProcessCorruptedStateExceptionsAttribute]
         protected override void Dispose(bool disposing)
         {
             try
